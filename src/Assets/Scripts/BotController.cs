@@ -97,6 +97,7 @@ public class BotController : MonoBehaviour {
     //Find the initial target
     private int FindTarget(){
         status = "Target";
+        startTarget = Time.realtimeSinceStartup;
         string tempString = gameObject.name;
         int ret = 0;
         while(tempString == gameObject.name){
