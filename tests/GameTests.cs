@@ -182,10 +182,9 @@ public class GameTests {
         Assert.Contains("Bot1 plays gunshot", Run("frames 40"));
 
         bot.transform.position = player.position - player.forward * 50;   // out of range: chasing till 9 s
-        int frames = 0;
-        for (; frames < 450 && (string)Private("status").GetValue(bot) == "Target"; frames++) Run("frames 1");
+        for (int i = 0; i < 450 && (string)Private("status").GetValue(bot) == "Target"; i++) Run("frames 1");
         Assert.Equal("Wander", Private("status").GetValue(bot));
-        for (frames = 0; frames < 160 && (string)Private("status").GetValue(bot) == "Wander"; frames++) Run("frames 1");
+        for (int i = 0; i < 160 && (string)Private("status").GetValue(bot) == "Wander"; i++) Run("frames 1");
         Assert.Equal("Target", Private("status").GetValue(bot));
     }
 

@@ -52,7 +52,7 @@ namespace UnityEngine {
 
         // Awake for each behaviour of an active object, and of its children, that has not had it.
         internal static void Wake(GameObject obj) {
-            if (!obj.activeInHierarchy || !objects.Contains(obj)) return;
+            if (!obj.activeInHierarchy) return;
             foreach (MonoBehaviour b in obj.GetComponents<MonoBehaviour>().Where(b => !b.awoken)) {
                 b.awoken = true;
                 Call(b, "Awake");
