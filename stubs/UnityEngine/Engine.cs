@@ -162,7 +162,9 @@ namespace UnityEngine {
     }
 
     public static class Physics {
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) =>
-            Engine.Colliders().Any(c => !Collider.Within(origin - c.transform.position, c.size / 2) && c.Hit(origin, direction.normalized) <= maxDistance);
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) {
+            Vector3 d = direction.normalized;
+            return Engine.Colliders().Any(c => !Collider.Within(origin - c.transform.position, c.size / 2) && c.Hit(origin, d) <= maxDistance);
+        }
     }
 }

@@ -99,11 +99,11 @@ namespace UnityEngine {
 
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * new Vector3(1, 0, 0);
+        public Vector3 right => rotation * Vector3.right;
 
         // Turns about the object's own axes: z first, then x, then y, as Unity's Euler angles do.
         public void Rotate(Vector3 eulers) {
-            rotation = rotation * Quaternion.AngleAxis(eulers.y, Vector3.up) * Quaternion.AngleAxis(eulers.x, new Vector3(1, 0, 0)) * Quaternion.AngleAxis(eulers.z, Vector3.forward);
+            rotation = rotation * Quaternion.AngleAxis(eulers.y, Vector3.up) * Quaternion.AngleAxis(eulers.x, Vector3.right) * Quaternion.AngleAxis(eulers.z, Vector3.forward);
         }
 
         // Points forward at the point, keeping the world's up above.
@@ -111,7 +111,7 @@ namespace UnityEngine {
             Vector3 d = point - place;
             if (d.magnitude < 1e-5f) return;
             double yaw = Math.Atan2(d.x, d.z), pitch = -Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z));
-            rotation = Quaternion.AngleAxis((float)(yaw * 180 / Math.PI), Vector3.up) * Quaternion.AngleAxis((float)(pitch * 180 / Math.PI), new Vector3(1, 0, 0));
+            rotation = Quaternion.AngleAxis((float)(yaw * 180 / Math.PI), Vector3.up) * Quaternion.AngleAxis((float)(pitch * 180 / Math.PI), Vector3.right);
         }
     }
 }
