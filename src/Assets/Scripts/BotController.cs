@@ -10,7 +10,7 @@ public class BotController : MonoBehaviour {
     private float startTarget;
     private float startWander;
     private Vector3 dodgeNormal = Vector3.zero;
-    private Vector3 alititudeNormal = Vector3.zero;
+    private Vector3 altitudeNormal = Vector3.zero;
     private bool findPoint = false;
     private Vector3 wanderPoint;
     private int weight;
@@ -37,7 +37,7 @@ public class BotController : MonoBehaviour {
 	void Update () {
         if (status == "Target"){
             if (Vector3.Distance(this.transform.position, game.planes[targetIndex].transform.position) <= 35 && Vector3.Distance(this.transform.position, game.planes[targetIndex].transform.position) > 17){
-                this.transform.LookAt(game.planes[targetIndex].transform.position + game.planes[targetIndex].transform.forward.normalized * offset + game.planes[targetIndex].transform.up * (1 + weight / 11) + dodgeNormal + alititudeNormal);
+                this.transform.LookAt(game.planes[targetIndex].transform.position + game.planes[targetIndex].transform.forward.normalized * offset + game.planes[targetIndex].transform.up * (1 + weight / 11) + dodgeNormal + altitudeNormal);
                 if(Time.realtimeSinceStartup >= fireTime + weaponTime){
                     GameObject newMissle = Instantiate(missle, this.transform.position, this.transform.rotation) as GameObject;
                     if(Planes.allPlanes[this.gameObject.GetComponent<PlaneBehaviour>().planeName].weapon.missle){
@@ -51,10 +51,10 @@ public class BotController : MonoBehaviour {
             }else if(Vector3.Distance(this.transform.position, game.planes[targetIndex].transform.position) <= 16 || Time.realtimeSinceStartup >= startTarget + 9.0f){
                 FindWanderTarget();
             }else{
-                this.transform.LookAt(game.planes[targetIndex].transform.position + game.planes[targetIndex].transform.forward.normalized * offset * -1f + game.planes[targetIndex].transform.up * (1 + weight / 11) + dodgeNormal + alititudeNormal);
+                this.transform.LookAt(game.planes[targetIndex].transform.position + game.planes[targetIndex].transform.forward.normalized * offset * -1f + game.planes[targetIndex].transform.up * (1 + weight / 11) + dodgeNormal + altitudeNormal);
             }
         }else{
-            this.transform.LookAt(wanderPoint + dodgeNormal + alititudeNormal);
+            this.transform.LookAt(wanderPoint + dodgeNormal + altitudeNormal);
             if(Vector3.Distance(wanderPoint, this.transform.position) <= 6f || Time.realtimeSinceStartup > startWander + 3.0f){
                 targetIndex = FindTarget();
             }
@@ -67,7 +67,7 @@ public class BotController : MonoBehaviour {
         //Checks obsticles so the ai don't collide into things
         //For now these are cheap things because we have little time
         if(Time.realtimeSinceStartup >= runTime + 1f){
-            if(this.transform.position.y <= 3f){alititudeNormal = this.transform.up * 40;}else{alititudeNormal = Vector3.zero;}
+            if(this.transform.position.y <= 3f){altitudeNormal = this.transform.up * 40;}else{altitudeNormal = Vector3.zero;}
             if (Physics.Raycast(this.transform.position, this.transform.forward, 9.0f)){
                 BackUp(this.transform.forward * (-30) + this.transform.up * 5 + this.transform.right * 70);
             }
