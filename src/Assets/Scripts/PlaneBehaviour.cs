@@ -16,15 +16,14 @@ public class PlaneBehaviour : MonoBehaviour {
         Model.transform.position = this.transform.position;
         Model.transform.parent = this.transform;
 
-        movementSpeed = Planes.allPlanes[this.gameObject.GetComponent<PlaneBehaviour>().planeName].speed;
+        movementSpeed = Planes.allPlanes[planeName].speed;
 	}
 	
 	// Update is called once per frame
 	void Update () {
         this.transform.position = this.transform.position + this.transform.forward * Time.deltaTime * movementSpeed;
         this.transform.position = this.transform.position + Vector3.down * Time.deltaTime * (weight/11);
-        Vector3 stop = this.transform.position;
-        if(stop.y >= maxHeight){
+        if(this.transform.position.y >= maxHeight){
             this.transform.position = new Vector3(this.transform.position.x, maxHeight, this.transform.position.z);
         }
         maxHeight -= weight * Time.deltaTime * 0.01f;
